@@ -1,0 +1,2 @@
+-- Stand-in for the workflow system's Oracle database (CALTAVAN_ORA): the tables TramiteDAO's SQL
+-- reads, loaded by db/start.sh into the SQLite file the connection string names.
