@@ -52,9 +52,8 @@ namespace Caltavan.Inv.DAO
         public FondoDocumental TraerFondoDocumental(int IdFondoDoc)
         {
             FondoDocumental empresa = null;
-            // The procedure name differs from the other SP_FONDODOCUMENTAL calls; it must accept
-            // @pIdFondoDoc and return IdFondoDoc and Descripcion.
-            using (DbCommand comando = DataBase.GetStoredProcCommand("SGCPDp_TraerEmpresa"))
+            // The procedure must accept @pIdFondoDoc and return IdFondoDoc and Descripcion.
+            using (DbCommand comando = DataBase.GetStoredProcCommand("SP_FONDODOCUMENTAL_GET"))
             {
                 DataBase.AddInParameter(comando, "@pIdFondoDoc", DbType.Int32, IdFondoDoc);
                 using (IDataReader reader = DataBase.ExecuteReader(comando))

@@ -22,9 +22,7 @@ namespace Caltavan.Inv.DAO
                 DataBase.AddInParameter(dbCommand, "@pIdArchivo", DbType.Int32, objInventarioCarga.IdArchivo);
                 DataBase.AddInParameter(dbCommand, "@pNumeroUC", DbType.String, objInventarioCarga.NumeroUC);
                 DataBase.AddInParameter(dbCommand, "@pUbicacion", DbType.String, objInventarioCarga.Ubicacion);
-                // @pPrecintoActual is bound from Ubicacion, so the staged seal value always equals
-                // the location text.
-                DataBase.AddInParameter(dbCommand, "@pPrecintoActual", DbType.String, objInventarioCarga.Ubicacion);
+                DataBase.AddInParameter(dbCommand, "@pPrecintoActual", DbType.String, objInventarioCarga.PrecintoActual);
                 DataBase.AddInParameter(dbCommand, "@pIdFondoDoc", DbType.Int32, objInventarioCarga.IdFondoDoc);
                 DataBase.AddInParameter(dbCommand, "@pIdSeccion", DbType.Int32, objInventarioCarga.IdSeccion);
                 DataBase.AddInParameter(dbCommand, "@pIdSubSeccion", DbType.Int32, objInventarioCarga.IdSubSeccion);
