@@ -691,7 +691,7 @@ namespace Caltavan.SGCPD.DAO
             DataTable Dt = ListarCampos();
             StringBuilder strSQL = new StringBuilder();
             strSQL.Append(" SELECT * FROM (");
-            strSQL.Append(" SELECT  row_number() over (order by IDTRANSACCION) as NumId , SGUORIGEN.APELLIDOS || ',' || SGUORIGEN.NOMBRES AS USUARIOORIGEN,");
+            strSQL.Append(" SELECT  row_number() over (order by WFRS.IDTRANSACCION) as NumId , SGUORIGEN.APELLIDOS || ',' || SGUORIGEN.NOMBRES AS USUARIOORIGEN,");
             strSQL.Append(" WFPOrigen.Descripcion  AS PROCESOORIGEN,");
             strSQL.Append(" WFAORIGEN.DESCRIPCION AS ACTIVIDADORIGEN,");
             strSQL.Append(" SGUDESTINO.APELLIDOS || ',' || SGUDESTINO.NOMBRES AS USUARIOACTUAL,");
