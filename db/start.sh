@@ -9,7 +9,7 @@ set -euo pipefail
 here=$(cd "$(dirname "$0")" && pwd)
 sudo=""; [ "$(id -u)" = 0 ] || sudo="sudo"
 
-if ! command -v mariadbd >/dev/null 2>&1 || ! command -v sqlite3 >/dev/null 2>&1; then
+if [ ! -x /usr/sbin/mariadbd ] || ! command -v sqlite3 >/dev/null 2>&1; then
   $sudo apt-get update -qq
   DEBIAN_FRONTEND=noninteractive $sudo apt-get install -y -qq mariadb-server sqlite3 >/dev/null
 fi

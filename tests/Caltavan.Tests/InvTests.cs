@@ -25,11 +25,6 @@ namespace Caltavan.Tests
             return new InventarioDetalleDAO().InsertarInventarioDetalle(new InventarioDetalle { IdUnidad = idUnidad, PiezaDoc = piezaDoc, NroRegistro = nroRegistro, IdSerie = idSerie, Descripcion = "Legajo " + piezaDoc, Estado = 1 });
         }
 
-        private static int[] Ids(DataTable tabla, string columna)
-        {
-            return tabla.Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r[columna])).ToArray();
-        }
-
         [Fact]
         public void FondoDocumental_CrudAndLookupByItsOwnProcedure()
         {
@@ -108,11 +103,11 @@ namespace Caltavan.Tests
 
             DataRow fila = objCabeceraDAO.ConsultaInventario("", idFondo, 0, 0, 0).Select("IdUnidad = " + caja).Single();
             Assert.Equal(2, Convert.ToInt32(fila["NumeroContenidos"]));
-            Assert.Equal(new[] { primero, segundo }, Ids(objCabeceraDAO.ConsultaInventarioContenido("UC-R1", idFondo, 0, 0, 0), "IdContenido"));
-            Assert.Equal(new[] { primero }, Ids(objCabeceraDAO.ConsultaInventarioContenido("", idFondo, 0, 91, 0), "IdContenido"));
-            Assert.Equal(new[] { primero, segundo }, Ids(objCabeceraDAO.ConsultaUC(caja), "IdContenido"));
+            Assert.Equal(new[] { primero, segundo }, SgcpdTests.Ids(objCabeceraDAO.ConsultaInventarioContenido("UC-R1", idFondo, 0, 0, 0), "IdContenido"));
+            Assert.Equal(new[] { primero }, SgcpdTests.Ids(objCabeceraDAO.ConsultaInventarioContenido("", idFondo, 0, 91, 0), "IdContenido"));
+            Assert.Equal(new[] { primero, segundo }, SgcpdTests.Ids(objCabeceraDAO.ConsultaUC(caja), "IdContenido"));
             Assert.Equal("880001", objCabeceraDAO.ConsultaUCCodigoBarras(caja).Rows[0]["CodigoBarra"]);
-            Assert.Equal(new[] { caja, otraCaja }, Ids(objCabeceraDAO.ConsultaUCCodigoBarrasList("", idFondo, 0, 0, 0), "IdUnidad"));
+            Assert.Equal(new[] { caja, otraCaja }, SgcpdTests.Ids(objCabeceraDAO.ConsultaUCCodigoBarrasList("", idFondo, 0, 0, 0), "IdUnidad"));
         }
 
         [Fact]
@@ -173,13 +168,13 @@ namespace Caltavan.Tests
             int salida = objLineaDAO.InsertarMovimientoDetalle(new MovimientoDetalle { IdMov = marzo, IdContenido = contenido, TipoMovimiento = 1, FechaRegistro = new DateTime(2024, 3, 1) });
             int retorno = objLineaDAO.InsertarMovimientoDetalle(new MovimientoDetalle { IdMov = agosto, IdContenido = contenido, TipoMovimiento = 2, FechaRegistro = new DateTime(2024, 8, 1) });
 
-            Assert.Equal(new[] { marzo, agosto }, Ids(objMovimientoDAO.MovimientoPrecintos("UC-M1", DateTime.MinValue, DateTime.MinValue), "IdMov"));
-            Assert.Equal(new[] { agosto }, Ids(objMovimientoDAO.MovimientoPrecintos("UC-M1", new DateTime(2024, 6, 1), DateTime.MinValue), "IdMov"));
-            Assert.Equal(new[] { marzo }, Ids(objMovimientoDAO.MovimientoPrecintos("UC-M1", DateTime.MinValue, new DateTime(2024, 6, 1)), "IdMov"));
+            Assert.Equal(new[] { marzo, agosto }, SgcpdTests.Ids(objMovimientoDAO.MovimientoPrecintos("UC-M1", DateTime.MinValue, DateTime.MinValue), "IdMov"));
+            Assert.Equal(new[] { agosto }, SgcpdTests.Ids(objMovimientoDAO.MovimientoPrecintos("UC-M1", new DateTime(2024, 6, 1), DateTime.MinValue), "IdMov"));
+            Assert.Equal(new[] { marzo }, SgcpdTests.Ids(objMovimientoDAO.MovimientoPrecintos("UC-M1", DateTime.MinValue, new DateTime(2024, 6, 1)), "IdMov"));
             DataRow linea = objMovimientoDAO.Movimiento(marzo).Rows.Cast<DataRow>().Single();
             Assert.Equal("Carpeta 5", linea["PiezaDoc"]);
-            Assert.Equal(new[] { salida, retorno }, Ids(objMovimientoDAO.MovimientoUC("UC-M1", 0, DateTime.MinValue, DateTime.MinValue), "IdMovDetalle"));
-            Assert.Equal(new[] { retorno }, Ids(objMovimientoDAO.MovimientoUC("UC-M1", 2, DateTime.MinValue, DateTime.MinValue), "IdMovDetalle"));
+            Assert.Equal(new[] { salida, retorno }, SgcpdTests.Ids(objMovimientoDAO.MovimientoUC("UC-M1", 0, DateTime.MinValue, DateTime.MinValue), "IdMovDetalle"));
+            Assert.Equal(new[] { retorno }, SgcpdTests.Ids(objMovimientoDAO.MovimientoUC("UC-M1", 2, DateTime.MinValue, DateTime.MinValue), "IdMovDetalle"));
 
             MovimientoCabecera objMovimiento = objMovimientoDAO.ListarMovimientoCabecera().Single(m => m.IdMov == agosto);
             objMovimiento.PrecintoActual = "P-3";

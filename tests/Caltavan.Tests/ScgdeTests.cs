@@ -16,11 +16,6 @@ namespace Caltavan.Tests
             return new IndicesBL().InsertarIndices(new Indices { Titulo = titulo, Fecha = fecha, IdArea = idArea, IdTipo = idTipo, PalabrasClave = "acta sesion", Destinatario = "Directorio", Emisor = "Secretaria", Numero = "N-" + titulo.Length });
         }
 
-        private static int[] Ids(DataTable tabla)
-        {
-            return tabla.Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r["IdDocumento"])).ToArray();
-        }
-
         [Fact]
         public void Indices_CrudWithTypeAndAreaNames()
         {
@@ -53,14 +48,14 @@ namespace Caltavan.Tests
             int marzo = NuevoIndice("Informe de cierre", new DateTime(2023, 3, 20), idArea);
             new IndicesTemasBL().InsertarIndicesTemas(new IndicesTemas { IdDocumento = marzo, IdTema = idTema });
 
-            Assert.Equal(new[] { enero, marzo }, Ids(objIndicesBL.Listar("", "", new Indices(), 0, idGerencia)));
-            Assert.Equal(new[] { enero }, Ids(objIndicesBL.Listar("", "15/01/2023", new Indices(), 0, idGerencia)));
-            Assert.Equal(new[] { marzo }, Ids(objIndicesBL.Listar("16/01/2023", "", new Indices(), 0, idGerencia)));
-            Assert.Equal(new[] { marzo }, Ids(objIndicesBL.Listar("", "", new Indices(), idTema, idGerencia)));
-            Assert.Equal(new[] { enero }, Ids(objIndicesBL.Listar("", "", new Indices { Titulo = "presupuesto" }, 0, idGerencia)));
-            Assert.Equal(new[] { marzo }, Ids(objIndicesBL.Listar("", "", new Indices { IdArea = idArea, Numero = "N-17" }, 0, 0)));
-            Assert.Empty(Ids(objIndicesBL.Listar("", "", new Indices { Emisor = "Gerencia" }, 0, idGerencia)));
-            Assert.Empty(Ids(objIndicesBL.Listar("", "", new Indices(), 0, ComunTests.NuevaGerencia("Gerencia sin indices"))));
+            Assert.Equal(new[] { enero, marzo }, SgcpdTests.Ids(objIndicesBL.Listar("", "", new Indices(), 0, idGerencia), "IdDocumento"));
+            Assert.Equal(new[] { enero }, SgcpdTests.Ids(objIndicesBL.Listar("", "15/01/2023", new Indices(), 0, idGerencia), "IdDocumento"));
+            Assert.Equal(new[] { marzo }, SgcpdTests.Ids(objIndicesBL.Listar("16/01/2023", "", new Indices(), 0, idGerencia), "IdDocumento"));
+            Assert.Equal(new[] { marzo }, SgcpdTests.Ids(objIndicesBL.Listar("", "", new Indices(), idTema, idGerencia), "IdDocumento"));
+            Assert.Equal(new[] { enero }, SgcpdTests.Ids(objIndicesBL.Listar("", "", new Indices { Titulo = "presupuesto" }, 0, idGerencia), "IdDocumento"));
+            Assert.Equal(new[] { marzo }, SgcpdTests.Ids(objIndicesBL.Listar("", "", new Indices { IdArea = idArea, Numero = "N-17" }, 0, 0), "IdDocumento"));
+            Assert.Empty(SgcpdTests.Ids(objIndicesBL.Listar("", "", new Indices { Emisor = "Gerencia" }, 0, idGerencia), "IdDocumento"));
+            Assert.Empty(SgcpdTests.Ids(objIndicesBL.Listar("", "", new Indices(), 0, ComunTests.NuevaGerencia("Gerencia sin indices")), "IdDocumento"));
         }
 
         [Fact]

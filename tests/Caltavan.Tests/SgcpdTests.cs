@@ -30,7 +30,7 @@ namespace Caltavan.Tests
             });
         }
 
-        private static int[] Ids(DataTable tabla, string columna)
+        internal static int[] Ids(DataTable tabla, string columna)
         {
             return tabla.Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r[columna])).ToArray();
         }
