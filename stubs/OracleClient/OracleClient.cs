@@ -26,11 +26,6 @@ namespace System.Data.OracleClient
             WorkflowFunctions.Register(Connection);
         }
 
-        public void Close()
-        {
-            Connection.Close();
-        }
-
         public void Dispose()
         {
             Connection.Dispose();

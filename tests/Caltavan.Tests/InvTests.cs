@@ -114,9 +114,10 @@ namespace Caltavan.Tests
         public void InventarioDetalle_CrudWithDisplayTexts()
         {
             InventarioDetalleDAO objDetalleDAO = new InventarioDetalleDAO();
-            new ParametrosBL().InsertarParametros(new Parametros { Grupo = "VALOR", Valor = "PER", Descripcion = "Permanente", Habilitado = true });
+            string valor = Guid.NewGuid().ToString("N").Substring(0, 8);
+            new ParametrosBL().InsertarParametros(new Parametros { Grupo = "VALOR", Valor = valor, Descripcion = "Permanente", Habilitado = true });
             int caja = NuevaCaja("UC-D1");
-            int id = objDetalleDAO.InsertarInventarioDetalle(new InventarioDetalle { IdUnidad = caja, Descripcion = "Libro de actas", Valor = "PER", FechaExtrema_Inicio = 1998, FechaExtrema_Fin = 2004, NroFolios = 200, Estado = 1, PiezaDoc = "Libro" });
+            int id = objDetalleDAO.InsertarInventarioDetalle(new InventarioDetalle { IdUnidad = caja, Descripcion = "Libro de actas", Valor = valor, FechaExtrema_Inicio = 1998, FechaExtrema_Fin = 2004, NroFolios = 200, Estado = 1, PiezaDoc = "Libro" });
 
             InventarioDetalle objDetalle = objDetalleDAO.ListarInventarioDetalle().Single(d => d.IdContenido == id);
             Assert.Equal("Permanente", objDetalle.StrValor);
@@ -161,20 +162,21 @@ namespace Caltavan.Tests
         {
             MovimientoCabeceraDAO objMovimientoDAO = new MovimientoCabeceraDAO();
             MovimientoDetalleDAO objLineaDAO = new MovimientoDetalleDAO();
-            int caja = NuevaCaja("UC-M1");
+            string numeroUC = "UC-" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            int caja = NuevaCaja(numeroUC);
             int contenido = NuevoContenido(caja, "Carpeta 5");
-            int marzo = objMovimientoDAO.InsertarMovimientoCabecera(new MovimientoCabecera { IdUnidad = caja, NumeroUC = "UC-M1", FechaRegistro = new DateTime(2024, 3, 1), PrecintoAnterior = "P-0", PrecintoActual = "P-1", Estado = 1 });
-            int agosto = objMovimientoDAO.InsertarMovimientoCabecera(new MovimientoCabecera { IdUnidad = caja, NumeroUC = "UC-M1", FechaRegistro = new DateTime(2024, 8, 1), PrecintoAnterior = "P-1", PrecintoActual = "P-2", Estado = 1 });
+            int marzo = objMovimientoDAO.InsertarMovimientoCabecera(new MovimientoCabecera { IdUnidad = caja, NumeroUC = numeroUC, FechaRegistro = new DateTime(2024, 3, 1), PrecintoAnterior = "P-0", PrecintoActual = "P-1", Estado = 1 });
+            int agosto = objMovimientoDAO.InsertarMovimientoCabecera(new MovimientoCabecera { IdUnidad = caja, NumeroUC = numeroUC, FechaRegistro = new DateTime(2024, 8, 1), PrecintoAnterior = "P-1", PrecintoActual = "P-2", Estado = 1 });
             int salida = objLineaDAO.InsertarMovimientoDetalle(new MovimientoDetalle { IdMov = marzo, IdContenido = contenido, TipoMovimiento = 1, FechaRegistro = new DateTime(2024, 3, 1) });
             int retorno = objLineaDAO.InsertarMovimientoDetalle(new MovimientoDetalle { IdMov = agosto, IdContenido = contenido, TipoMovimiento = 2, FechaRegistro = new DateTime(2024, 8, 1) });
 
-            Assert.Equal(new[] { marzo, agosto }, SgcpdTests.Ids(objMovimientoDAO.MovimientoPrecintos("UC-M1", DateTime.MinValue, DateTime.MinValue), "IdMov"));
-            Assert.Equal(new[] { agosto }, SgcpdTests.Ids(objMovimientoDAO.MovimientoPrecintos("UC-M1", new DateTime(2024, 6, 1), DateTime.MinValue), "IdMov"));
-            Assert.Equal(new[] { marzo }, SgcpdTests.Ids(objMovimientoDAO.MovimientoPrecintos("UC-M1", DateTime.MinValue, new DateTime(2024, 6, 1)), "IdMov"));
+            Assert.Equal(new[] { marzo, agosto }, SgcpdTests.Ids(objMovimientoDAO.MovimientoPrecintos(numeroUC, DateTime.MinValue, DateTime.MinValue), "IdMov"));
+            Assert.Equal(new[] { agosto }, SgcpdTests.Ids(objMovimientoDAO.MovimientoPrecintos(numeroUC, new DateTime(2024, 6, 1), DateTime.MinValue), "IdMov"));
+            Assert.Equal(new[] { marzo }, SgcpdTests.Ids(objMovimientoDAO.MovimientoPrecintos(numeroUC, DateTime.MinValue, new DateTime(2024, 6, 1)), "IdMov"));
             DataRow linea = objMovimientoDAO.Movimiento(marzo).Rows.Cast<DataRow>().Single();
             Assert.Equal("Carpeta 5", linea["PiezaDoc"]);
-            Assert.Equal(new[] { salida, retorno }, SgcpdTests.Ids(objMovimientoDAO.MovimientoUC("UC-M1", 0, DateTime.MinValue, DateTime.MinValue), "IdMovDetalle"));
-            Assert.Equal(new[] { retorno }, SgcpdTests.Ids(objMovimientoDAO.MovimientoUC("UC-M1", 2, DateTime.MinValue, DateTime.MinValue), "IdMovDetalle"));
+            Assert.Equal(new[] { salida, retorno }, SgcpdTests.Ids(objMovimientoDAO.MovimientoUC(numeroUC, 0, DateTime.MinValue, DateTime.MinValue), "IdMovDetalle"));
+            Assert.Equal(new[] { retorno }, SgcpdTests.Ids(objMovimientoDAO.MovimientoUC(numeroUC, 2, DateTime.MinValue, DateTime.MinValue), "IdMovDetalle"));
 
             MovimientoCabecera objMovimiento = objMovimientoDAO.ListarMovimientoCabecera().Single(m => m.IdMov == agosto);
             objMovimiento.PrecintoActual = "P-3";
