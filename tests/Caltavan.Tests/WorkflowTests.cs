@@ -29,7 +29,7 @@ namespace Caltavan.Tests
                 "WF_ESTADOAPLICACION VALUES ('EstadoTransaccion',1,'Activo'), ('MedidaTiempo',1,'Horas'), ('MedidaTiempo',2,'Dias')",
                 "WF_FORMULARIO VALUES (10,'Registro de documentos')",
                 "WF_FORMULARIOCAMPO VALUES (10,3), (10,5), (10,8), (10,9), (10,13), (10,22), (10,23)",
-                "WF_BANDEJAENTRADACAMPO VALUES (1,1,10,22,'ASUNTO','N','V'), (1,1,10,5,'EMPRESA','N','D'), (1,1,10,9,'PRIORIDAD','N','X')",
+                "WF_BANDEJAENTRADACAMPO VALUES (1,1,10,22,'ASUNTO','N','V'), (1,1,10,5,'EMPRESA','N','D'), (1,1,10,9,'PRIORIDAD','N','X'), (1,1,10,30,'FECHADOC','S','V')",
                 "WF_REGISTROTRANSACCION VALUES (101,1,1,'2024-01-10 09:00:00','000000123','N'), (102,1,1,'2024-02-10 09:00:00','000000124','S'), " +
                 "(103,1,1,'2024-03-10 09:00:00','000000125','N'), (104,1,1,'2023-06-01 09:00:00','000000126','N')",
                 "WF_REGISTROSEGUIMIENTO VALUES (101,1,1,1,2,1,1,1,1,2,1,2,2,2,3,'S'), (102,1,1,1,1,1,1,1,1,1,1,1,3,1,5,'S'), " +
@@ -37,7 +37,7 @@ namespace Caltavan.Tests
                 "WF_REGISTROFORMULARIOCAMPO VALUES " + Campos(101, "4", "5001", "EXT-A1", "1", "Normal", "11", "Acme", "Solicitud de copia", "BC0001") + ", " +
                 Campos(102, "4", "5002", "EXT-B2", "2", "Urgente", "12", "Beta", "Reclamo de pago", "BC0002") + ", " +
                 Campos(103, "6", "5003", "EXT-A3", "1", "Normal", "11", "Acme", "Solicitud de licencia", "BC0003") + ", " +
-                Campos(104, "6", "5004", "EXT-A4", "1", "Normal", "11", "Acme", "Solicitud antigua", "BC0004"),
+                Campos(104, "6", "5004", "EXT-A4", "1", "Normal", "11", "Acme", "Solicitud antigua", "BC0004") + ", (101,1,10,30,'15/01/2024','15/01/2024')",
                 "SG_ALMACENDOCUMENTO VALUES (1,'/srv/wf/')",
                 "WF_REGISTRODOCUMENTOASOCIADO VALUES (101,'Oficio','a/oficio.pdf','2024-01-10 09:05:00','BC0001',1), " +
                 "(101,'Anexo','a/anexo.pdf','2024-01-10 09:06:00','BC0001',1)",
@@ -120,6 +120,7 @@ namespace Caltavan.Tests
             Assert.Equal("Solicitud de copia", fila["ASUNTO"]);
             Assert.Equal("Acme", fila["EMPRESA"]);
             Assert.Equal("1 - Normal", fila["PRIORIDAD"]);
+            Assert.Equal("2024-01-15 00:00:00", fila["FECHAINICIO"]);
         }
 
         [Fact]
@@ -127,6 +128,7 @@ namespace Caltavan.Tests
         {
             DataTable tabla = objTramiteBL.ListarBusqueda2(0, 0, 0, "", "", "", 0, 0, "", "", Desde, Hasta, "0");
             Assert.Equal(new[] { 101, 102, 103 }, tabla.Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r["IDTRANSACCION"])).OrderBy(id => id));
+            Assert.Equal("2024-01-15 00:00:00", tabla.Rows.Cast<DataRow>().Single(r => Convert.ToInt32(r["IDTRANSACCION"]) == 101)["FECHAINICIO"]);
             Assert.Equal(new[] { 101 }, objTramiteBL.ListarBusqueda2(4, 2, 0, "", "", "", 0, 0, "", "", Desde, Hasta, "0").Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r["IDTRANSACCION"])));
         }
 

@@ -373,7 +373,7 @@ namespace Caltavan.SGCPD.DAO
                     if (dr["FlagInicio"].ToString() == "S")
                     {
                         strSQL.Append(",WFf_retornarfechawf(WFf_retornavalorcampoId(WFRS.IDTRANSACCION,WFRS.IDORGANIZACION,WFPVDestino.IDFORMULARIO," + dr["IdCampo"].ToString() + ")) AS FECHAINICIO ");
-                        strSQL.Append(",WFf_retornarfechafin(WFRT.IDTRANSACCION,WFRT.IDORGANIZACION,WFPV.IDFORMULARIO,WFPVDestino.IDPROCESO," + dr["IdCampo"].ToString() + ") AS FECHAFIN ");
+                        strSQL.Append(",WFf_retornarfechafin(WFRT.IDTRANSACCION,WFRT.IDORGANIZACION,WFPVDestino.IDFORMULARIO,WFPVDestino.IDPROCESO," + dr["IdCampo"].ToString() + ") AS FECHAFIN ");
                     }
                     else
                         if (dr["Contenido"].ToString() == "D")
@@ -720,7 +720,7 @@ namespace Caltavan.SGCPD.DAO
                     if (dr["FlagInicio"].ToString() == "S")
                     {
                         strSQL.Append(",WFf_retornarfechawf(WFf_retornavalorcampoId(WFRS.IDTRANSACCION,WFRS.IDORGANIZACION,WFPVDestino.IDFORMULARIO," + dr["IdCampo"].ToString() + ")) AS FECHAINICIO ");
-                        strSQL.Append(",WFf_retornarfechafin(WFRT.IDTRANSACCION,WFRT.IDORGANIZACION,WFPV.IDFORMULARIO,WFPVDestino.IDPROCESO," + dr["IdCampo"].ToString() + ") AS FECHAFIN ");
+                        strSQL.Append(",WFf_retornarfechafin(WFRT.IDTRANSACCION,WFRT.IDORGANIZACION,WFPVDestino.IDFORMULARIO,WFPVDestino.IDPROCESO," + dr["IdCampo"].ToString() + ") AS FECHAFIN ");
                     }
                     else
                         if (dr["Contenido"].ToString() == "D")
