@@ -83,7 +83,7 @@ namespace Caltavan.Tests
         {
             DataTable tabla = objTramiteBL.ListarBusqueda(area, usuario, proceso, codigo, interno, externo, prioridad, empresa, asunto, barras, desde, Hasta, estado, 1, 100);
             Assert.Equal(tabla.Rows.Count, objTramiteBL.NumReg(area, usuario, proceso, codigo, interno, externo, prioridad, empresa, asunto, barras, desde, Hasta, estado));
-            return tabla.Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r["IDTRANSACCION"])).OrderBy(id => id).ToArray();
+            return SgcpdTests.Ids(tabla, "IDTRANSACCION").OrderBy(id => id).ToArray();
         }
 
         [Fact]
@@ -109,7 +109,7 @@ namespace Caltavan.Tests
         public void ListarBusqueda_PagesAndRowContent()
         {
             DataTable pagina = objTramiteBL.ListarBusqueda(0, 0, 0, "", "", "", 0, 0, "", "", Desde, Hasta, "0", 1, 2);
-            Assert.Equal(new[] { 103, 102 }, pagina.Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r["IDTRANSACCION"])));
+            Assert.Equal(new[] { 103, 102 }, SgcpdTests.Ids(pagina, "IDTRANSACCION"));
             DataRow fila = objTramiteBL.ListarBusqueda(0, 0, 0, "", "", "", 0, 0, "", "", Desde, Hasta, "0", 3, 3).Rows.Cast<DataRow>().Single();
 
             Assert.Equal(101, Convert.ToInt32(fila["IDTRANSACCION"]));
@@ -127,9 +127,9 @@ namespace Caltavan.Tests
         public void ListarBusqueda2_ReturnsTheSameRowsUnpaged()
         {
             DataTable tabla = objTramiteBL.ListarBusqueda2(0, 0, 0, "", "", "", 0, 0, "", "", Desde, Hasta, "0");
-            Assert.Equal(new[] { 101, 102, 103 }, tabla.Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r["IDTRANSACCION"])).OrderBy(id => id));
-            Assert.Equal("2024-01-15 00:00:00", tabla.Rows.Cast<DataRow>().Single(r => Convert.ToInt32(r["IDTRANSACCION"]) == 101)["FECHAINICIO"]);
-            Assert.Equal(new[] { 101 }, objTramiteBL.ListarBusqueda2(4, 2, 0, "", "", "", 0, 0, "", "", Desde, Hasta, "0").Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r["IDTRANSACCION"])));
+            Assert.Equal(new[] { 101, 102, 103 }, SgcpdTests.Ids(tabla, "IDTRANSACCION").OrderBy(id => id));
+            Assert.Equal("2024-01-15 00:00:00", tabla.Select("IDTRANSACCION = 101").Single()["FECHAINICIO"]);
+            Assert.Equal(new[] { 101 }, SgcpdTests.Ids(objTramiteBL.ListarBusqueda2(4, 2, 0, "", "", "", 0, 0, "", "", Desde, Hasta, "0"), "IDTRANSACCION"));
         }
 
         [Fact]
