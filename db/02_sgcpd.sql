@@ -206,7 +206,11 @@ END//
 
 CREATE OR REPLACE PROCEDURE SGCPDp_TraerMaeArchivo(pIdArchivo INT)
 BEGIN
-  SELECT IdArchivo, Descripcion, IdUsuario FROM MaeArchivo WHERE IdArchivo = pIdArchivo;
+  SELECT m.IdArchivo, m.Descripcion, m.IdUsuario, u.Nombre AS Usuario, m.IdGerencia, g.Descripcion AS Gerencia
+  FROM MaeArchivo m
+  LEFT JOIN Usuarios u ON u.IdUsuario = m.IdUsuario
+  LEFT JOIN Gerencia g ON g.IdGerencia = m.IdGerencia
+  WHERE m.IdArchivo = pIdArchivo;
 END//
 
 CREATE OR REPLACE PROCEDURE SGCPDp_InsertarMaeArchivo(pIdArchivo INT, pDescripcion VARCHAR(200), pIdUsuario INT, pIdGerencia INT)

@@ -73,8 +73,10 @@ namespace Caltavan.Tests
             DataRow fila = objMaeArchivoBL.ListarMaeArchivo2().Tables[0].Select("IdArchivo = " + id).Single();
             Assert.Equal("Archivo Periferico", fila["Descripcion"]);
 
-            Assert.Equal(1, objMaeArchivoBL.ActualizarMaeArchivo(new MaeArchivo { IdArchivo = id, Descripcion = "Archivo Central", IdUsuario = idUsuario, IdGerencia = idGerencia }));
-            Assert.Equal("Archivo Central", objMaeArchivoBL.TraerMaeArchivo(id).Descripcion);
+            MaeArchivo objMaeArchivo = objMaeArchivoBL.TraerMaeArchivo(id);
+            objMaeArchivo.Descripcion = "Archivo Central";
+            Assert.Equal(1, objMaeArchivoBL.ActualizarMaeArchivo(objMaeArchivo));
+            Assert.Contains(objMaeArchivoBL.ListarMaeArchivo(), m => m.IdArchivo == id && m.Descripcion == "Archivo Central" && m.Gerencia == "Gerencia de Archivo");
             Assert.Equal(1, objMaeArchivoBL.EliminarMaeArchivo(id));
             Assert.Equal(0, objMaeArchivoBL.TraerMaeArchivo(id).IdArchivo);
         }

@@ -88,8 +88,8 @@ namespace Caltavan.SGCPD.DAO
         }
 
         /// <summary>
-        /// Only IdArchivo, Descripcion and IdUsuario are read here; IdGerencia stays 0 and Usuario
-        /// and Gerencia stay null, unlike ReadListItems, which defaults them to 0 and empty.
+        /// Reads the same columns as ReadListItems, so a MaeArchivo loaded here keeps its
+        /// IdGerencia when it is saved again.
         /// </summary>
         private MaeArchivo ReadItem(IDataReader reader)
         {
@@ -101,6 +101,9 @@ namespace Caltavan.SGCPD.DAO
                 objMaeArchivo.IdArchivo = Convert.IsDBNull(reader["IdArchivo"]) ? 0 : Convert.ToInt32(reader["IdArchivo"]);
                 objMaeArchivo.Descripcion = Convert.IsDBNull(reader["Descripcion"]) ? String.Empty : (String)(reader["Descripcion"]);
                 objMaeArchivo.IdUsuario = Convert.IsDBNull(reader["IdUsuario"]) ? 0 : Convert.ToInt32(reader["IdUsuario"]);
+                objMaeArchivo.Usuario = Convert.IsDBNull(reader["Usuario"]) ? String.Empty : (String)(reader["Usuario"]);
+                objMaeArchivo.IdGerencia = Convert.IsDBNull(reader["IdGerencia"]) ? 0 : Convert.ToInt32(reader["IdGerencia"]);
+                objMaeArchivo.Gerencia = Convert.IsDBNull(reader["Gerencia"]) ? String.Empty : (String)(reader["Gerencia"]);
             }
             return objMaeArchivo;
         }
