@@ -71,18 +71,18 @@ namespace Caltavan.Tests
 
     public class WorkflowTests : IClassFixture<WorkflowData>
     {
-        private const string Desde = "to_date('01/01/2024','dd/mm/yyyy')";
-        private const string Hasta = "to_date('31/12/2024 23:59:59','dd/mm/yyyy hh24:mi:ss')";
+        private const string Desde = "01/01/2024";
+        private const string Hasta = "31/12/2024";
         private readonly TramiteBL objTramiteBL = new TramiteBL();
 
         /// <summary>
         /// The transactions ListarBusqueda finds for the filters, after checking that NumReg counts them.
         /// </summary>
         private int[] Buscar(int area = 0, int usuario = 0, int proceso = 0, string codigo = "", string interno = "", string externo = "",
-            int prioridad = 0, int empresa = 0, string asunto = "", string barras = "", string desde = Desde, string estado = "0")
+            int prioridad = 0, int empresa = 0, string asunto = "", string barras = "", string desde = Desde, string estado = "0", string hasta = Hasta)
         {
-            DataTable tabla = objTramiteBL.ListarBusqueda(area, usuario, proceso, codigo, interno, externo, prioridad, empresa, asunto, barras, desde, Hasta, estado, 1, 100);
-            Assert.Equal(tabla.Rows.Count, objTramiteBL.NumReg(area, usuario, proceso, codigo, interno, externo, prioridad, empresa, asunto, barras, desde, Hasta, estado));
+            DataTable tabla = objTramiteBL.ListarBusqueda(area, usuario, proceso, codigo, interno, externo, prioridad, empresa, asunto, barras, desde, hasta, estado, 1, 100);
+            Assert.Equal(tabla.Rows.Count, objTramiteBL.NumReg(area, usuario, proceso, codigo, interno, externo, prioridad, empresa, asunto, barras, desde, hasta, estado));
             return SgcpdTests.Ids(tabla, "IDTRANSACCION").OrderBy(id => id).ToArray();
         }
 
@@ -90,7 +90,8 @@ namespace Caltavan.Tests
         public void NumRegAndListarBusqueda_EachFilterNarrows()
         {
             Assert.Equal(new[] { 101, 102, 103 }, Buscar());
-            Assert.Equal(new[] { 101, 102, 103, 104 }, Buscar(desde: "to_date('01/01/2023','dd/mm/yyyy')"));
+            Assert.Equal(new[] { 101, 102, 103, 104 }, Buscar(desde: "01/01/2023"));
+            Assert.Equal(new[] { 102 }, Buscar(desde: "10/02/2024", hasta: "10/02/2024"));
             Assert.Equal(new[] { 101, 102 }, Buscar(area: 4));
             Assert.Equal(new[] { 102 }, Buscar(interno: "5002"));
             Assert.Equal(new[] { 101, 103 }, Buscar(externo: "EXT-A"));
@@ -121,6 +122,7 @@ namespace Caltavan.Tests
             Assert.Equal("Acme", fila["EMPRESA"]);
             Assert.Equal("1 - Normal", fila["PRIORIDAD"]);
             Assert.Equal("2024-01-15 00:00:00", fila["FECHAINICIO"]);
+            Assert.Equal("2024-01-18 00:00:00", fila["FECHAFININICIO"]);
         }
 
         [Fact]
@@ -128,7 +130,9 @@ namespace Caltavan.Tests
         {
             DataTable tabla = objTramiteBL.ListarBusqueda2(0, 0, 0, "", "", "", 0, 0, "", "", Desde, Hasta, "0");
             Assert.Equal(new[] { 101, 102, 103 }, SgcpdTests.Ids(tabla, "IDTRANSACCION").OrderBy(id => id));
-            Assert.Equal("2024-01-15 00:00:00", tabla.Select("IDTRANSACCION = 101").Single()["FECHAINICIO"]);
+            DataRow fila = tabla.Select("IDTRANSACCION = 101").Single();
+            Assert.Equal("2024-01-15 00:00:00", fila["FECHAINICIO"]);
+            Assert.Equal("2024-01-18 00:00:00", fila["FECHAFININICIO"]);
             Assert.Equal(new[] { 101 }, SgcpdTests.Ids(objTramiteBL.ListarBusqueda2(4, 2, 0, "", "", "", 0, 0, "", "", Desde, Hasta, "0"), "IDTRANSACCION"));
         }
 

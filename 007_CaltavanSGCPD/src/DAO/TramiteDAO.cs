@@ -304,9 +304,9 @@ namespace Caltavan.SGCPD.DAO
                 strSQL.Append(" AND WFRT.CodigoDocumentoInterno=to_number(:pCodigoDocumentoRegistro)");
             }    
             strSQL.Append(" AND WFRT.FECHACREACION BETWEEN ");
-            strSQL.Append(dat_pFechaRegistroInicio);
+            strSQL.Append("to_date(:pFechaRegistroInicio,'dd/mm/yyyy')");
             strSQL.Append(" AND ");
-            strSQL.Append(dat_pFechaRegistroFin);
+            strSQL.Append("to_date(:pFechaRegistroFin || ' 23:59:59','dd/mm/yyyy hh24:mi:ss')");
 
             if (!str_EstadoTransaccion.Equals("0"))
             {
@@ -323,7 +323,7 @@ namespace Caltavan.SGCPD.DAO
                 using (OracleCommand CMD = new OracleCommand(StrSQL2, CN))
                 {
                     AgregarParametros(CMD, str_pCodigoDocumentoRegistro, str_pNroDocumentoInterno, str_pNroDocumentoExterno,
-                                      str_pAsuntoSumilla, str_pCodigoBarras, str_EstadoTransaccion);
+                                      str_pAsuntoSumilla, str_pCodigoBarras, dat_pFechaRegistroInicio, dat_pFechaRegistroFin, str_EstadoTransaccion);
                     Cantidad = Convert.ToInt32(CMD.ExecuteOracleScalar().ToString());
                 }
             }
@@ -373,7 +373,7 @@ namespace Caltavan.SGCPD.DAO
                     if (dr["FlagInicio"].ToString() == "S")
                     {
                         strSQL.Append(",WFf_retornarfechawf(WFf_retornavalorcampoId(WFRS.IDTRANSACCION,WFRS.IDORGANIZACION,WFPVDestino.IDFORMULARIO," + dr["IdCampo"].ToString() + ")) AS FECHAINICIO ");
-                        strSQL.Append(",WFf_retornarfechafin(WFRT.IDTRANSACCION,WFRT.IDORGANIZACION,WFPVDestino.IDFORMULARIO,WFPVDestino.IDPROCESO," + dr["IdCampo"].ToString() + ") AS FECHAFIN ");
+                        strSQL.Append(",WFf_retornarfechafin(WFRT.IDTRANSACCION,WFRT.IDORGANIZACION,WFPVDestino.IDFORMULARIO,WFPVDestino.IDPROCESO," + dr["IdCampo"].ToString() + ") AS FECHAFININICIO ");
                     }
                     else
                         if (dr["Contenido"].ToString() == "D")
@@ -652,9 +652,9 @@ namespace Caltavan.SGCPD.DAO
             }
 
             strSQL.Append(" AND WFRT.FECHACREACION BETWEEN ");
-            strSQL.Append(dat_pFechaRegistroInicio);
+            strSQL.Append("to_date(:pFechaRegistroInicio,'dd/mm/yyyy')");
             strSQL.Append(" AND ");
-            strSQL.Append(dat_pFechaRegistroFin);
+            strSQL.Append("to_date(:pFechaRegistroFin || ' 23:59:59','dd/mm/yyyy hh24:mi:ss')");
 
             if (!str_EstadoTransaccion.Equals("0"))
             {
@@ -673,7 +673,7 @@ namespace Caltavan.SGCPD.DAO
                 using (OracleCommand CMD = new OracleCommand(StrSQL2, CN))
                 {
                     AgregarParametros(CMD, str_pCodigoDocumentoRegistro, str_pNroDocumentoInterno, str_pNroDocumentoExterno,
-                                      str_pAsuntoSumilla, str_pCodigoBarras, str_EstadoTransaccion);
+                                      str_pAsuntoSumilla, str_pCodigoBarras, dat_pFechaRegistroInicio, dat_pFechaRegistroFin, str_EstadoTransaccion);
                     OracleDataAdapter ADAPT = new OracleDataAdapter(CMD);
                     ADAPT.Fill(DATA);
                     return DATA;
@@ -720,7 +720,7 @@ namespace Caltavan.SGCPD.DAO
                     if (dr["FlagInicio"].ToString() == "S")
                     {
                         strSQL.Append(",WFf_retornarfechawf(WFf_retornavalorcampoId(WFRS.IDTRANSACCION,WFRS.IDORGANIZACION,WFPVDestino.IDFORMULARIO," + dr["IdCampo"].ToString() + ")) AS FECHAINICIO ");
-                        strSQL.Append(",WFf_retornarfechafin(WFRT.IDTRANSACCION,WFRT.IDORGANIZACION,WFPVDestino.IDFORMULARIO,WFPVDestino.IDPROCESO," + dr["IdCampo"].ToString() + ") AS FECHAFIN ");
+                        strSQL.Append(",WFf_retornarfechafin(WFRT.IDTRANSACCION,WFRT.IDORGANIZACION,WFPVDestino.IDFORMULARIO,WFPVDestino.IDPROCESO," + dr["IdCampo"].ToString() + ") AS FECHAFININICIO ");
                     }
                     else
                         if (dr["Contenido"].ToString() == "D")
@@ -1000,9 +1000,9 @@ namespace Caltavan.SGCPD.DAO
             }
 
             strSQL.Append(" AND WFRT.FECHACREACION BETWEEN ");
-            strSQL.Append(dat_pFechaRegistroInicio);
+            strSQL.Append("to_date(:pFechaRegistroInicio,'dd/mm/yyyy')");
             strSQL.Append(" AND ");
-            strSQL.Append(dat_pFechaRegistroFin);
+            strSQL.Append("to_date(:pFechaRegistroFin || ' 23:59:59','dd/mm/yyyy hh24:mi:ss')");
             if (!str_EstadoTransaccion.Equals("0"))
             {
                 strSQL.Append(" and WFEADESTINO.idestado = ");
@@ -1019,7 +1019,7 @@ namespace Caltavan.SGCPD.DAO
                 using (OracleCommand CMD = new OracleCommand(StrSQL2, CN))
                 {
                     AgregarParametros(CMD, str_pCodigoDocumentoRegistro, str_pNroDocumentoInterno, str_pNroDocumentoExterno,
-                                      str_pAsuntoSumilla, str_pCodigoBarras, str_EstadoTransaccion);
+                                      str_pAsuntoSumilla, str_pCodigoBarras, dat_pFechaRegistroInicio, dat_pFechaRegistroFin, str_EstadoTransaccion);
                     OracleDataAdapter ADAPT = new OracleDataAdapter(CMD);
                     ADAPT.Fill(DATA);
                     return DATA;
@@ -1028,7 +1028,8 @@ namespace Caltavan.SGCPD.DAO
         }
 
         private static void AgregarParametros(OracleCommand CMD, string str_pCodigoDocumentoRegistro, string str_pNroDocumentoInterno,
-                                              string str_pNroDocumentoExterno, string str_pAsuntoSumilla, string str_pCodigoBarras, string str_EstadoTransaccion)
+                                              string str_pNroDocumentoExterno, string str_pAsuntoSumilla, string str_pCodigoBarras,
+                                              string dat_pFechaRegistroInicio, string dat_pFechaRegistroFin, string str_EstadoTransaccion)
         {
             if (!str_pCodigoDocumentoRegistro.Equals(string.Empty))
             {
@@ -1050,6 +1051,8 @@ namespace Caltavan.SGCPD.DAO
             {
                 CMD.Parameters.AddWithValue("pCodigoBarras", str_pCodigoBarras);
             }
+            CMD.Parameters.AddWithValue("pFechaRegistroInicio", dat_pFechaRegistroInicio);
+            CMD.Parameters.AddWithValue("pFechaRegistroFin", dat_pFechaRegistroFin);
             if (!str_EstadoTransaccion.Equals("0"))
             {
                 CMD.Parameters.AddWithValue("pEstadoTransaccion", str_EstadoTransaccion);
