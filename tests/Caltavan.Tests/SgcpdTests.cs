@@ -76,7 +76,8 @@ namespace Caltavan.Tests
             MaeArchivo objMaeArchivo = objMaeArchivoBL.TraerMaeArchivo(id);
             objMaeArchivo.Descripcion = "Archivo Central";
             Assert.Equal(1, objMaeArchivoBL.ActualizarMaeArchivo(objMaeArchivo));
-            Assert.Contains(objMaeArchivoBL.ListarMaeArchivo(), m => m.IdArchivo == id && m.Descripcion == "Archivo Central" && m.Gerencia == "Gerencia de Archivo");
+            Assert.Equal("Archivo Central", objMaeArchivoBL.TraerMaeArchivo(id).Descripcion);
+            Assert.Contains(objMaeArchivoBL.ListarMaeArchivo(), m => m.IdArchivo == id && m.Gerencia == "Gerencia de Archivo");
             Assert.Equal(1, objMaeArchivoBL.EliminarMaeArchivo(id));
             Assert.Equal(0, objMaeArchivoBL.TraerMaeArchivo(id).IdArchivo);
         }
