@@ -51,17 +51,17 @@ namespace Caltavan.Inv.DAO
         // Busca un fondo documental por su codigo
         public FondoDocumental TraerFondoDocumental(int IdFondoDoc)
         {
-            FondoDocumental empresa = null;
+            FondoDocumental objFondoDocumental = null;
             // The procedure must accept @pIdFondoDoc and return IdFondoDoc and Descripcion.
             using (DbCommand comando = DataBase.GetStoredProcCommand("SP_FONDODOCUMENTAL_GET"))
             {
                 DataBase.AddInParameter(comando, "@pIdFondoDoc", DbType.Int32, IdFondoDoc);
                 using (IDataReader reader = DataBase.ExecuteReader(comando))
                 {
-                    empresa = ReadItem(reader);
+                    objFondoDocumental = ReadItem(reader);
                 }
             }
-            return empresa;
+            return objFondoDocumental;
         }
 
 
@@ -72,13 +72,13 @@ namespace Caltavan.Inv.DAO
         /// </summary>
         private FondoDocumental ReadItem(IDataReader reader)
         {
-            FondoDocumental empresa = new FondoDocumental();
+            FondoDocumental objFondoDocumental = new FondoDocumental();
             while (reader.Read())
             {
-                empresa.IdFondoDoc = Convert.IsDBNull(reader["IdFondoDoc"]) ? 0 : Convert.ToInt32(reader["IdFondoDoc"]);
-                empresa.Descripcion = Convert.IsDBNull(reader["Descripcion"]) ? String.Empty : (string)reader["Descripcion"];
+                objFondoDocumental.IdFondoDoc = Convert.IsDBNull(reader["IdFondoDoc"]) ? 0 : Convert.ToInt32(reader["IdFondoDoc"]);
+                objFondoDocumental.Descripcion = Convert.IsDBNull(reader["Descripcion"]) ? String.Empty : (string)reader["Descripcion"];
             }
-            return empresa;
+            return objFondoDocumental;
         }
 
 

@@ -138,7 +138,7 @@ namespace Caltavan.Inv.DAO
         /// </summary>
         private Collection<MovimientoCabecera> ReadListItems(IDataReader reader)
         {
-            Collection<MovimientoCabecera> temp = new Collection<MovimientoCabecera>();
+            Collection<MovimientoCabecera> collection = new Collection<MovimientoCabecera>();
             while (reader.Read())
             {
                 MovimientoCabecera item = new MovimientoCabecera();
@@ -154,9 +154,9 @@ namespace Caltavan.Inv.DAO
                 item.UsuarioModifica = Convert.IsDBNull(reader["UsuarioModifica"]) == true ? string.Empty : (string)reader["UsuarioModifica"];
                 item.FechaModifica = Convert.IsDBNull(reader["FechaModifica"]) == true ? DateTime.MinValue : Convert.ToDateTime(reader["FechaModifica"]);
                 item.Estado = Convert.IsDBNull(reader["Estado"]) == true ? 0 : Convert.ToInt32(reader["Estado"]);
-                temp.Add(item);
+                collection.Add(item);
             }
-            return temp;
+            return collection;
         }
         public int InsertarMovimientoCabecera(MovimientoCabecera objMovimientoCabecera)
         {

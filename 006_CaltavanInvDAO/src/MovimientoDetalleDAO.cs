@@ -32,7 +32,7 @@ namespace Caltavan.Inv.DAO
         /// </summary>
         private Collection<MovimientoDetalle> ReadListItems(IDataReader reader)
         {
-            Collection<MovimientoDetalle> temp = new Collection<MovimientoDetalle>();
+            Collection<MovimientoDetalle> collection = new Collection<MovimientoDetalle>();
             while (reader.Read())
             {
                 MovimientoDetalle item = new MovimientoDetalle();
@@ -41,9 +41,9 @@ namespace Caltavan.Inv.DAO
                 item.FechaRegistro = Convert.IsDBNull(reader["FechaRegistro"]) == true ? DateTime.MinValue : Convert.ToDateTime(reader["FechaRegistro"]);
                 item.TipoMovimiento = Convert.IsDBNull(reader["TipoMovimiento"]) == true ? 0 : Convert.ToInt32(reader["TipoMovimiento"]);
                 item.IdContenido = Convert.IsDBNull(reader["IdContenido"]) == true ? 0 : Convert.ToInt32(reader["IdContenido"]);
-                temp.Add(item);
+                collection.Add(item);
             }
-            return temp;
+            return collection;
         }
         public int InsertarMovimientoDetalle(MovimientoDetalle objMovimientoDetalle)
         {

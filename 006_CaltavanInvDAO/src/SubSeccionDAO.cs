@@ -32,7 +32,7 @@ namespace Caltavan.Inv.DAO
         /// </summary>
         private Collection<SubSeccion> ReadListItems(IDataReader reader)
         {
-            Collection<SubSeccion> temp = new Collection<SubSeccion>();
+            Collection<SubSeccion> collection = new Collection<SubSeccion>();
             while (reader.Read())
             {
                 SubSeccion item = new SubSeccion();
@@ -42,9 +42,9 @@ namespace Caltavan.Inv.DAO
                 item.Descripcion = Convert.IsDBNull(reader["Descripcion"]) == true ? string.Empty : (string)reader["Descripcion"];
                 item.IdSeccion = Convert.IsDBNull(reader["IdSeccion"]) == true ? 0 : Convert.ToInt32(reader["IdSeccion"]);
                 item.Seccion = Convert.IsDBNull(reader["Seccion"]) == true ? string.Empty : (string)reader["Seccion"];
-                temp.Add(item);
+                collection.Add(item);
             }
-            return temp;
+            return collection;
         }
         public int InsertarSubSeccion(SubSeccion objSubSeccion)
         {

@@ -11,7 +11,7 @@ namespace Caltavan.SGCPD.BL
     /// </summary>
     public class TramiteBL
     {
-        private TramiteDAO objTramite = new TramiteDAO();
+        private TramiteDAO objTramiteDAO = new TramiteDAO();
 
         /// <summary>
         /// Counts the records matching the same filters that ListarBusqueda takes, so a caller can
@@ -37,7 +37,7 @@ namespace Caltavan.SGCPD.BL
         {
             // Arguments are passed by position, so changing their order here or in the DAO
             // signature would quietly swap filters of the same type.
-            return objTramite.NumReg(
+            return objTramiteDAO.NumReg(
                      num_pIdArea,
                      num_pIdUsuario,
                      num_pIdProcesoDestino,
@@ -77,7 +77,7 @@ namespace Caltavan.SGCPD.BL
         {
             // Every filter of the same type sits next to another one, so keep the positional order
             // identical to the DAO's.
-            return objTramite.ListarBusqueda(
+            return objTramiteDAO.ListarBusqueda(
                      num_pIdArea,
                      num_pIdUsuario,
                      num_pIdProcesoDestino,
@@ -113,7 +113,7 @@ namespace Caltavan.SGCPD.BL
             String dat_pFechaRegistroFin,
             String str_EstadoTransaccion)
         {
-            return objTramite.ListarBusqueda2(
+            return objTramiteDAO.ListarBusqueda2(
                      num_pIdArea,
                      num_pIdUsuario,
                      num_pIdProcesoDestino,
@@ -135,12 +135,12 @@ namespace Caltavan.SGCPD.BL
         /// </summary>
         public DataTable ListarEmpresas(Int32 idTipo, String campo, String estado, String descripcion)
         {
-            return objTramite.ListarEmpresas(idTipo, campo, estado, descripcion);
+            return objTramiteDAO.ListarEmpresas(idTipo, campo, estado, descripcion);
         }
         
         public DataTable ListarTipoEmpresa()
         {
-            return objTramite.ListarTipoEmpresa();
+            return objTramiteDAO.ListarTipoEmpresa();
         }
 
         /// <summary>
@@ -148,27 +148,27 @@ namespace Caltavan.SGCPD.BL
         /// </summary>
         public DataTable ListarUsuariosxProceso(Int32 idProceso)
         {
-            return objTramite.ListarUsuariosxProceso(idProceso);
+            return objTramiteDAO.ListarUsuariosxProceso(idProceso);
         }
         
         public DataTable ListarPrioridad()
         {
-            return objTramite.ListarPrioridad();
+            return objTramiteDAO.ListarPrioridad();
         }
         
         public DataTable ListarEstadoDocumento()
         {
-            return objTramite.ListarEstadoDocumento();
+            return objTramiteDAO.ListarEstadoDocumento();
         }
         
         public DataTable ListarProcesos()
         {
-            return objTramite.ListarProcesos();
+            return objTramiteDAO.ListarProcesos();
         }
         
         public DataTable ListarAreas()
         {
-            return objTramite.ListarAreas();
+            return objTramiteDAO.ListarAreas();
         }
         
         /// <summary>
@@ -177,12 +177,12 @@ namespace Caltavan.SGCPD.BL
         /// </summary>
         public DataTable ListarDescargas(string codigo)
         {
-            return objTramite.ListarDescargas(codigo);
+            return objTramiteDAO.ListarDescargas(codigo);
         }
         
         public DataTable ListarDocumentos(string codigo)
         {
-            return objTramite.ListarDocumentos(codigo);
+            return objTramiteDAO.ListarDocumentos(codigo);
         }
     }
 }

@@ -49,16 +49,16 @@ namespace Caltavan.Comun.DAO
         /// </summary>
         public Areas TraerAreas(int IdArea)
         {
-            Areas objParametroHorarioLaboral = null;
+            Areas objAreas = null;
             using (DbCommand comando = DataBase.GetStoredProcCommand("SGCPDp_TraerAreas"))
             {
                 DataBase.AddInParameter(comando, "@pIdArea", DbType.Int32, IdArea);
                 using (IDataReader reader = DataBase.ExecuteReader(comando))
                 {
-                    objParametroHorarioLaboral = ReadItem(reader);
+                    objAreas = ReadItem(reader);
                 }
             }
-            return objParametroHorarioLaboral;
+            return objAreas;
         }
 
         /// <summary>

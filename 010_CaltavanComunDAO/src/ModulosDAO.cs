@@ -47,16 +47,16 @@ namespace Caltavan.Comun.DAO
         /// </summary>
         public Modulos TraerModulos(int Id)
         {
-            Modulos objParametroHorarioLaboral = null;
+            Modulos objModulos = null;
             using (DbCommand comando = DataBase.GetStoredProcCommand("SIAp_TraerModulos"))
             {
                 DataBase.AddInParameter(comando, "@pId", DbType.Int32, Id);
                 using (IDataReader reader = DataBase.ExecuteReader(comando))
                 {
-                    objParametroHorarioLaboral = ReadItem(reader);
+                    objModulos = ReadItem(reader);
                 }
             }
-            return objParametroHorarioLaboral;
+            return objModulos;
         }
 
         /// <summary>

@@ -51,16 +51,16 @@ namespace Caltavan.Comun.DAO
         public ModulosRoles TraerModulosRoles(int Id)
         {
             // Never null after the call. A missing row gives an object with all ids 0.
-            ModulosRoles objParametroHorarioLaboral = null;
+            ModulosRoles objModulosRoles = null;
             using (DbCommand comando = DataBase.GetStoredProcCommand("SIAp_TraerModulosRoles"))
             {
                 DataBase.AddInParameter(comando, "@pId", DbType.Int32, Id);
                 using (IDataReader reader = DataBase.ExecuteReader(comando))
                 {
-                    objParametroHorarioLaboral = ReadItem(reader);
+                    objModulosRoles = ReadItem(reader);
                 }
             }
-            return objParametroHorarioLaboral;
+            return objModulosRoles;
         }
 
         /// <summary>

@@ -49,16 +49,16 @@ namespace Caltavan.Comun.DAO
         /// </summary>
         public Roles TraerRoles(int IdRol)
         {
-            Roles objParametroHorarioLaboral = null;
+            Roles objRoles = null;
             using (DbCommand comando = DataBase.GetStoredProcCommand("SIAp_TraerRoles"))
             {
                 DataBase.AddInParameter(comando, "@pIdRol", DbType.Int32, IdRol);
                 using (IDataReader reader = DataBase.ExecuteReader(comando))
                 {
-                    objParametroHorarioLaboral = ReadItem(reader);
+                    objRoles = ReadItem(reader);
                 }
             }
-            return objParametroHorarioLaboral;
+            return objRoles;
         }
 
         /// <summary>

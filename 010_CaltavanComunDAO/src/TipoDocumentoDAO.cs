@@ -63,16 +63,16 @@ objTipoDocumento.Gerencia = (Convert.IsDBNull(reader["Gerencia"])?string.Empty: 
 public TipoDocumento TraerTipoDocumento(int IdTipoDocumento)
 {
     // This local is never left null, because ReadItem always returns an object.
-    TipoDocumento objParametroHorarioLaboral = null;
+    TipoDocumento objTipoDocumento = null;
     using (DbCommand comando = DataBase.GetStoredProcCommand("SGCPDp_TraerTipoDocumento"))
     {
         DataBase.AddInParameter(comando, "@pIdTipoDocumento", DbType.Int32, IdTipoDocumento);
         using (IDataReader reader = DataBase.ExecuteReader(comando))
         {
-            objParametroHorarioLaboral = ReadItem(reader);
+            objTipoDocumento = ReadItem(reader);
         }
     }
-    return objParametroHorarioLaboral;
+    return objTipoDocumento;
 }
 
 /// <summary>
