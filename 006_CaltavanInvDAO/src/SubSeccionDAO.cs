@@ -70,9 +70,7 @@ namespace Caltavan.Inv.DAO
         }
         public int EliminarSubSeccion(int IdSubSeccion)
         {
-            // The procedure name differs in case from the other calls; it resolves to the same
-            // procedure only under a case-insensitive server collation.
-            using (DbCommand dbCommand=DataBase.GetStoredProcCommand("SP_SubSeccionES"))
+            using (DbCommand dbCommand=DataBase.GetStoredProcCommand("SP_SUBSECCIONES"))
             {
                 // The delete sends filler values for description and section so that the parameter
                 // list matches the other two modes.

@@ -135,8 +135,7 @@ namespace Caltavan.SGCPD.DAO
             Collection<Prestamo> lst = new Collection<Prestamo>();
             while (reader.Read())
             {
-                Prestamo oPrestamo;
-                oPrestamo = new Prestamo();
+                Prestamo oPrestamo = new Prestamo();
                 // A NULL column becomes 0 for numbers and an empty string for text, so 0 cannot be
                 // told apart from a missing value.
                 oPrestamo.IdPrestamo = Convert.IsDBNull(reader["IdPrestamo"]) ? 0 : Convert.ToInt32(reader["IdPrestamo"]);
@@ -215,8 +214,7 @@ namespace Caltavan.SGCPD.DAO
                 DataBase.AddInParameter(dbCommand, "@pObservaciones", DbType.String, objPrestamo.Observaciones);
                 // Convert.ToInt32 gives 0 when ExecuteScalar returns null, which happens when the
                 // procedure selects no row.
-                int returnValue = Convert.ToInt32(DataBase.ExecuteScalar(dbCommand));
-                return returnValue;
+                return Convert.ToInt32(DataBase.ExecuteScalar(dbCommand));
 
             }
         }
@@ -235,8 +233,7 @@ namespace Caltavan.SGCPD.DAO
                 DataBase.AddInParameter(dbCommand, "@pIdUsuario", DbType.Int32, objPrestamo.IdUsuario);
                 DataBase.AddInParameter(dbCommand, "@pEstado", DbType.Int32, objPrestamo.Estado);
                 DataBase.AddInParameter(dbCommand, "@pObservaciones", DbType.String, objPrestamo.Observaciones);
-                int returnValue = Convert.ToInt32(DataBase.ExecuteScalar(dbCommand));
-                return returnValue;
+                return Convert.ToInt32(DataBase.ExecuteScalar(dbCommand));
 
             }
         }
@@ -249,8 +246,7 @@ namespace Caltavan.SGCPD.DAO
             using (DbCommand dbCommand = DataBase.GetStoredProcCommand("SGCPDp_EliminarPrestamo"))
             {
                 DataBase.AddInParameter(dbCommand, "@pIdPrestamo", DbType.Int32, IdPrestamo);
-                int returnValue = Convert.ToInt32(DataBase.ExecuteScalar(dbCommand));
-                return returnValue;
+                return Convert.ToInt32(DataBase.ExecuteScalar(dbCommand));
 
             }
         }

@@ -115,8 +115,7 @@ namespace Caltavan.SGCPD.DAO
             Collection<Solicitud> lst = new Collection<Solicitud>();
             while (reader.Read())
             {
-                Solicitud oSolicitud;
-                oSolicitud = new Solicitud();
+                Solicitud oSolicitud = new Solicitud();
                 oSolicitud.IdSolicitud = Convert.IsDBNull(reader["IdSolicitud"]) ? 0 : Convert.ToInt32(reader["IdSolicitud"]);
                 // A NULL Fecha becomes the current time at read time.
                 oSolicitud.Fecha = Convert.IsDBNull(reader["Fecha"]) ? System.DateTime.Now : (DateTime)reader["Fecha"];
@@ -188,8 +187,7 @@ namespace Caltavan.SGCPD.DAO
                 DataBase.AddInParameter(dbCommand, "@pIdGerencia", DbType.Int32, objSolicitud.IdGerencia);
                 DataBase.AddInParameter(dbCommand, "@pCodigoDocumento", DbType.String, objSolicitud.codigoDocumento);
                 DataBase.AddInParameter(dbCommand, "@pUbicacionFisica", DbType.String, objSolicitud.ubicacionFisica);
-                int returnValue = Convert.ToInt32(DataBase.ExecuteScalar(dbCommand));
-                return returnValue;
+                return Convert.ToInt32(DataBase.ExecuteScalar(dbCommand));
 
             }
         }
@@ -213,8 +211,7 @@ namespace Caltavan.SGCPD.DAO
                 // Int32.
                 DataBase.AddInParameter(dbCommand, "@pIdArchivo", DbType.String, objSolicitud.IdArchivo);
                 DataBase.AddInParameter(dbCommand, "@pMotivo", DbType.String, objSolicitud.MotivoRechazo);
-                int returnValue = Convert.ToInt32(DataBase.ExecuteScalar(dbCommand));
-                return returnValue;
+                return Convert.ToInt32(DataBase.ExecuteScalar(dbCommand));
 
             }
         }
@@ -226,8 +223,7 @@ namespace Caltavan.SGCPD.DAO
             using (DbCommand dbCommand = DataBase.GetStoredProcCommand("SGCPDp_EliminarSolicitud"))
             {
                 DataBase.AddInParameter(dbCommand, "@pIdSolicitud", DbType.Int32, IdSolicitud);
-                int returnValue = Convert.ToInt32(DataBase.ExecuteScalar(dbCommand));
-                return returnValue;
+                return Convert.ToInt32(DataBase.ExecuteScalar(dbCommand));
 
             }
         }

@@ -313,14 +313,12 @@ namespace Caltavan.SGCPD.DAO
                 strSQL.Append(" and WFEADESTINO.idestado = ");
                 strSQL.Append(":pEstadoTransaccion");
             }
-            string strSQLP = strSQL.ToString();
             int Cantidad = 0;
 
             using (OracleConnection CN = new OracleConnection(cad))
             {
                 CN.Open();
-                string StrSQL2 = strSQLP;
-                using (OracleCommand CMD = new OracleCommand(StrSQL2, CN))
+                using (OracleCommand CMD = new OracleCommand(strSQL.ToString(), CN))
                 {
                     AgregarParametros(CMD, str_pCodigoDocumentoRegistro, str_pNroDocumentoInterno, str_pNroDocumentoExterno,
                                       str_pAsuntoSumilla, str_pCodigoBarras, dat_pFechaRegistroInicio, dat_pFechaRegistroFin, str_EstadoTransaccion);
@@ -664,13 +662,11 @@ namespace Caltavan.SGCPD.DAO
             strSQL.Append(" ORDER BY  WFRT.FECHACREACION  DESC ");
             strSQL.Append(") " );
             strSQL.Append(" where NUMID between "  + num_desde + " and " + num_hasta +"  " );
-            string strSQLP = strSQL.ToString();
 
             using (OracleConnection CN = new OracleConnection(cad))
            {
                 CN.Open();
-                string StrSQL2 = strSQLP;
-                using (OracleCommand CMD = new OracleCommand(StrSQL2, CN))
+                using (OracleCommand CMD = new OracleCommand(strSQL.ToString(), CN))
                 {
                     AgregarParametros(CMD, str_pCodigoDocumentoRegistro, str_pNroDocumentoInterno, str_pNroDocumentoExterno,
                                       str_pAsuntoSumilla, str_pCodigoBarras, dat_pFechaRegistroInicio, dat_pFechaRegistroFin, str_EstadoTransaccion);
@@ -1010,13 +1006,10 @@ namespace Caltavan.SGCPD.DAO
             }
             strSQL.Append(") ");
 
-            string strSQLP = strSQL.ToString();
-
             using (OracleConnection CN = new OracleConnection(cad))
             {
                 CN.Open();
-                string StrSQL2 = strSQLP;
-                using (OracleCommand CMD = new OracleCommand(StrSQL2, CN))
+                using (OracleCommand CMD = new OracleCommand(strSQL.ToString(), CN))
                 {
                     AgregarParametros(CMD, str_pCodigoDocumentoRegistro, str_pNroDocumentoInterno, str_pNroDocumentoExterno,
                                       str_pAsuntoSumilla, str_pCodigoBarras, dat_pFechaRegistroInicio, dat_pFechaRegistroFin, str_EstadoTransaccion);
@@ -1065,8 +1058,7 @@ namespace Caltavan.SGCPD.DAO
             {
                 CN.Open();
 
-                string strSql = "";
-                strSql = " SELECT       IDEMPRESA,      IDTIPO,      DESCRIPCION,      ESTADO,      CODIGO       From WF_Empresa    ";
+                string strSql = " SELECT       IDEMPRESA,      IDTIPO,      DESCRIPCION,      ESTADO,      CODIGO       From WF_Empresa    ";
                 strSql += " where 1=1 ";
                 strSql += " AND IDTIPO = " + idTipo;
                 if (estado != "T")
@@ -1197,8 +1189,7 @@ namespace Caltavan.SGCPD.DAO
             using (OracleConnection CN = new OracleConnection(cad))
             {
                 CN.Open();
-                string strSql = StrSQL;
-                using (OracleCommand CMD = new OracleCommand(strSql, CN))
+                using (OracleCommand CMD = new OracleCommand(StrSQL, CN))
                 {
                     OracleDataAdapter ADAPT = new OracleDataAdapter(CMD);
                     DataTable DATA = new DataTable();
