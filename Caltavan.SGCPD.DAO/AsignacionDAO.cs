@@ -62,17 +62,17 @@ namespace Caltavan.SGCPD.DAO
         /// </summary>
         public Collection<Asignacion> ListarAsignacion()
         {
-            Collection<Asignacion> collectionITem;
+            Collection<Asignacion> collectionItem;
 
             using (DbCommand dbCommand = DataBase.GetStoredProcCommand("SGCPDp_ListarAsignacion"))
             {
                 using (IDataReader reader = DataBase.ExecuteReader(dbCommand))
                 {
-                    collectionITem = ReadListItems(reader);
+                    collectionItem = ReadListItems(reader);
                 }
             }
 
-            return collectionITem;
+            return collectionItem;
         }
 
         /// <summary>
@@ -81,7 +81,7 @@ namespace Caltavan.SGCPD.DAO
         /// </summary>
         private Collection<Asignacion> ReadListItems(IDataReader reader)
         {
-            Collection<Asignacion> collectionITem = new Collection<Asignacion>();
+            Collection<Asignacion> collectionItem = new Collection<Asignacion>();
 
             while (reader.Read())
             {
@@ -92,10 +92,10 @@ namespace Caltavan.SGCPD.DAO
                 objAsignacion.Fecha = Convert.IsDBNull(reader["Fecha"]) ? DateTime.Now : (DateTime)reader["Fecha"];
                 objAsignacion.IdUsuario = Convert.IsDBNull(reader["IdUsuario"]) ? 0 : Convert.ToInt32(reader["IdUsuario"]);
                 objAsignacion.Estado = Convert.IsDBNull(reader["Estado"]) ? string.Empty : (string)reader["Estado"];
-                collectionITem.Add(objAsignacion);
+                collectionItem.Add(objAsignacion);
             }
 
-            return collectionITem;
+            return collectionItem;
         }
 
         /// <summary>

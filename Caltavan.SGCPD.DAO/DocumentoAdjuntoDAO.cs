@@ -18,17 +18,17 @@ namespace Caltavan.SGCPD.DAO
         /// </summary>
         public Collection<DocumentoAdjunto> ListarDocumentoAdjunto()
         {
-            Collection<DocumentoAdjunto> collectionITem;
+            Collection<DocumentoAdjunto> collectionItem;
 
             using (DbCommand dbCommand = DataBase.GetStoredProcCommand("SGCPDp_ListarDocumentoAdjunto"))
             {
                 using (IDataReader reader = DataBase.ExecuteReader(dbCommand))
                 {
-                    collectionITem = ReadListItems(reader);
+                    collectionItem = ReadListItems(reader);
                 }
             }
 
-            return collectionITem;
+            return collectionItem;
         }
 
         /// <summary>
@@ -37,7 +37,7 @@ namespace Caltavan.SGCPD.DAO
         /// </summary>
         private Collection<DocumentoAdjunto> ReadListItems(IDataReader reader)
         {
-            Collection<DocumentoAdjunto> collectionITem = new Collection<DocumentoAdjunto>();
+            Collection<DocumentoAdjunto> collectionItem = new Collection<DocumentoAdjunto>();
 
             while (reader.Read())
             {
@@ -46,10 +46,10 @@ namespace Caltavan.SGCPD.DAO
                 objDocumentoAdjunto.IdDocumento = Convert.IsDBNull(reader["IdDocumento"]) ? 0 : Convert.ToInt32(reader["IdDocumento"]);
                 objDocumentoAdjunto.Ruta = Convert.IsDBNull(reader["Ruta"]) ? string.Empty : (string)reader["Ruta"];
                 objDocumentoAdjunto.NombreArchivo = Convert.IsDBNull(reader["NombreArchivo"]) ? string.Empty : (string)reader["NombreArchivo"];
-                collectionITem.Add(objDocumentoAdjunto);
+                collectionItem.Add(objDocumentoAdjunto);
             }
 
-            return collectionITem;
+            return collectionItem;
         }
 
         /// <summary>

@@ -15,17 +15,17 @@ namespace Caltavan.SGCPD.DAO
     {
         public Collection<DocumentoAdjunto_Temp> ListarDocumentoAdjunto_Temp()
         {
-            Collection<DocumentoAdjunto_Temp> collectionITem;
+            Collection<DocumentoAdjunto_Temp> collectionItem;
 
             using (DbCommand dbCommand = DataBase.GetStoredProcCommand("SGCPDp_ListarTemp"))
             {
                 using (IDataReader reader = DataBase.ExecuteReader(dbCommand))
                 {
-                    collectionITem = ReadListItems(reader);
+                    collectionItem = ReadListItems(reader);
                 }
             }
 
-            return collectionITem;
+            return collectionItem;
         }
 
         /// <summary>
@@ -34,7 +34,7 @@ namespace Caltavan.SGCPD.DAO
         /// </summary>
         private Collection<DocumentoAdjunto_Temp> ReadListItems(IDataReader reader)
         {
-            Collection<DocumentoAdjunto_Temp> collectionITem = new Collection<DocumentoAdjunto_Temp>();
+            Collection<DocumentoAdjunto_Temp> collectionItem = new Collection<DocumentoAdjunto_Temp>();
 
             while (reader.Read())
             {
@@ -46,10 +46,10 @@ namespace Caltavan.SGCPD.DAO
                 objDocumentoAdjunto_Temp.NombreArchivo = Convert.IsDBNull(reader["NombreArchivo"]) ? string.Empty : (string)reader["NombreArchivo"];
                 objDocumentoAdjunto_Temp.NombreInterno = Convert.IsDBNull(reader["NombreInterno"]) ? string.Empty : (string)reader["NombreInterno"];
                 objDocumentoAdjunto_Temp.IdDocumentoAdjunto = Convert.IsDBNull(reader["IdDocumentoAdjunto"]) ? 0 : Convert.ToInt32(reader["IdDocumentoAdjunto"]);
-                collectionITem.Add(objDocumentoAdjunto_Temp);
+                collectionItem.Add(objDocumentoAdjunto_Temp);
             }
 
-            return collectionITem;
+            return collectionItem;
         }
 
         /// <summary>
